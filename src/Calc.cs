@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace VelreRia
 {
-    class Calc
+    public class Calc
     {
         public static bool is2Char(string args)
         {
@@ -98,7 +98,7 @@ namespace VelreRia
             {
                 // This is the Beta form, 1/T = ln(R/100)/B + 1/298.15, with 1/B = 2.2779e-4 and a
                 // 100 reference at 25 °C. For example, count 512 gives 330, and ln(3.3)=1.194, so
-                // T is about 275.8 K, shown as 2.63.
+                // T is about 275.8 K, shown as 2.64.
                 double result = 1 / ((2.2779043280182233 / 10000) * Math.Log(tmp_volt / 100.0,Math.E) + 1 / (273.15 + 25))-273.15;
                 return result.ToString("0.00");
             }
