@@ -185,9 +185,10 @@ namespace VelreRia
         {
             int tmp = ConvertToByte(arg);
             // This is the same thermistor curve as batTemp, but on an 8-bit reading with 255 as
-            // full scale. A reading of 0 is reported as an error.
+            // full scale. A reading of 0, or of full scale 255 (which divides by zero), is reported
+            // as an error.
             double tmp_volt = 330.0 * tmp / (255 - tmp);
-            if (tmp_volt <= 0) { return "ERROR: NaN"; }
+            if (tmp_volt <= 0 || double.IsInfinity(tmp_volt)) { return "ERROR: NaN"; }
             else
             {
                 double result = 1 / ((2.2779043280182233 / 10000) * Math.Log(tmp_volt / 100.0, Math.E) + 1 / (273.15 + 25)) - 273.15;

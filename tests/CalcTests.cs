@@ -135,6 +135,7 @@ namespace VelreRia
             Assert.Equal("ERROR: NaN", Calc.batTemp("00", "00"));
             Assert.Equal("ERROR: NaN", Calc.batTemp("04", "01"));
             Assert.Equal("ERROR: NaN", Calc.TrancieverTemp("00"));
+            Assert.Equal("ERROR: NaN", Calc.TrancieverTemp("FF"));
         }
 
         [Theory]
