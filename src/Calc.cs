@@ -92,14 +92,14 @@ namespace VelreRia
             // This is the voltage-divider ratio against a 10-bit full scale of 1024. A count of 0
             // gives 0 and counts above 1024 give negatives, and both are rejected below. A count
             // of 1024 divides by zero and yields Infinity rather than throwing.
-            double tmp_volt = 330.0 * tmp / (1024 - tmp);
-            if (tmp_volt <= 0) { return "ERROR: NaN"; }
+            double resistance = 330.0 * tmp / (1024 - tmp);
+            if (resistance <= 0) { return "ERROR: NaN"; }
             else
             {
                 // This is the Beta form, 1/T = ln(R/100)/B + 1/298.15, with 1/B = 2.2779e-4 and a
                 // 100 reference at 25 °C. For example, count 512 gives 330, and ln(3.3)=1.194, so
                 // T is about 275.8 K, shown as 2.64.
-                double result = 1 / ((2.2779043280182233 / 10000) * Math.Log(tmp_volt / 100.0,Math.E) + 1 / (273.15 + 25))-273.15;
+                double result = 1 / ((2.2779043280182233 / 10000) * Math.Log(resistance / 100.0,Math.E) + 1 / (273.15 + 25))-273.15;
                 return result.ToString("0.00");
             }
         }
@@ -187,11 +187,11 @@ namespace VelreRia
             // This is the same thermistor curve as batTemp, but on an 8-bit reading with 255 as
             // full scale. A reading of 0, or of full scale 255 (which divides by zero), is reported
             // as an error.
-            double tmp_volt = 330.0 * tmp / (255 - tmp);
-            if (tmp_volt <= 0 || double.IsInfinity(tmp_volt)) { return "ERROR: NaN"; }
+            double resistance = 330.0 * tmp / (255 - tmp);
+            if (resistance <= 0 || double.IsInfinity(resistance)) { return "ERROR: NaN"; }
             else
             {
-                double result = 1 / ((2.2779043280182233 / 10000) * Math.Log(tmp_volt / 100.0, Math.E) + 1 / (273.15 + 25)) - 273.15;
+                double result = 1 / ((2.2779043280182233 / 10000) * Math.Log(resistance / 100.0, Math.E) + 1 / (273.15 + 25)) - 273.15;
                 return result.ToString("0.00");
             }
         }
