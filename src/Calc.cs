@@ -197,14 +197,14 @@ namespace VelreRia
         }
         public static List<T> GetAllControls<T>(Control top) where T : Control
         {
-            List<T> ll = new List<T>();
+            List<T> controls = new List<T>();
             // The search is depth-first, and each match is added before its own child controls.
             foreach (Control c in top.Controls)
             {
-                if (c is T) ll.Add((T)c);
-                ll.AddRange(GetAllControls<T>(c));
+                if (c is T) controls.Add((T)c);
+                controls.AddRange(GetAllControls<T>(c));
             }
-            return ll;
+            return controls;
         }
     }
 }
