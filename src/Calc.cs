@@ -24,8 +24,7 @@ namespace VelreRia
         public static byte ConvertToByte(string args)
         {
             // Throws on non-hex text or on values above 0xFF, so callers must validate first.
-            byte result = Convert.ToByte(args, 16);
-            return result;
+            return Convert.ToByte(args, 16);
         }
         public static string satelliteMode(string args)
         {
@@ -107,8 +106,7 @@ namespace VelreRia
         public static string CmdID(string args)
         {
             // The text is not validated; it is only prefixed.
-            string result = "0x" + args;
-            return result;
+            return "0x" + args;
         }
         public static string BatVoltage1(string arg_hi, string arg_lo)
         {
@@ -127,8 +125,7 @@ namespace VelreRia
             // text fall through to the invalid-mode message.
             if (mode == "Nominal")
             {
-                double result = (0.005865 * tmp);
-                return result.ToString("0.00");
+                return (0.005865 * tmp).ToString("0.00");
             }
             else if (mode == "Saving")
             {
